@@ -1,0 +1,248 @@
+using UnityEngine;
+
+/// <summary>
+/// Modal pop-up for "gold/money not enough" (Yes/No) and video reward (OK). Which mode shows
+/// depends on flags in UIControlInMainMenu.
+/// </summary>
+public class UIPopWindow : MonoBehaviour 
+{
+	public static UIPopWindow instance;
+	
+	public UIButton btYes;
+	public UIButton btNo;
+	
+	public UILabel description;
+	
+	public UIButton btOK;
+	
+	public GameObject title;
+	public GameObject iconCoin;
+	public GameObject iconMoney;
+	
+	private void Awake()
+	{
+		instance = this;
+		
+		UIEventListener.Get(btYes.gameObject).onClick = yes;
+		UIEventListener.Get(btNo.gameObject).onClick = no;
+		
+		UIEventListener.Get(btOK.gameObject).onClick = ok;
+	}
+	
+	void OnDestroy() 
+	{ 
+		instance = null; 
+	}
+	
+	private void ok(GameObject obj)
+	{
+		AudioController.instance.play(AudioType.Button_Press);
+		
+		// OK is used only for the video reward. It clears the flags, closes the pop-up and turns
+		// control back on for the top bar and for the first open screen among money, gold and
+		// motorcycle selection.
+		if(UIControlInMainMenu.instance.isShowVideoReward)
+		{
+			UIControlInMainMenu.instance.isShowVideoReward = false;
+			UIControlInMainMenu.instance.isShowPopWindow = false;
+			
+			MainMenuGameControl.instance.hidePopWindow();
+			
+			if(UIPublic.instance != null)
+			{			
+				UIPublic.instance.enableControl();
+				UIPublic.instance.refreshMoneyAndGold();
+			}
+			
+			if(UIMoney.instance != null)
+			{
+				UIMoney.instance.enableControl();
+			}
+			else if(UIGold.instance != null)
+			{
+				UIGold.instance.enableControl();
+			}
+			else if(UISelectMoto.instance != null)
+			{
+				UISelectMoto.instance.enableControl();
+			}
+		}
+	}
+	
+	private void yes(GameObject obj)
+	{
+		AudioController.instance.play(AudioType.Button_Press);
+		
+		if(UIControlInMainMenu.instance.isShowGoldNotEnoughPop)
+		{
+			// Yes opens the matching shop and then destroys this pop-up. The flags are cleared so
+			// the next showUI does not reopen the same mode.
+			MainMenuGameControl.instance.showGold();
+			
+			UIControlInMainMenu.instance.isShowGoldNotEnoughPop = false;
+			UIControlInMainMenu.instance.isShowPopWindow = false;
+			
+			if(UIPublic.instance != null)
+			{			
+				UIPublic.instance.enableControl();
+			}
+			
+			hide();
+		}
+		else if(UIControlInMainMenu.instance.isShowMoneyNotEnoughPop)
+		{
+			MainMenuGameControl.instance.showMoney();
+			
+			UIControlInMainMenu.instance.isShowMoneyNotEnoughPop = false;
+			UIControlInMainMenu.instance.isShowPopWindow = false;
+			
+			if(UIPublic.instance != null)
+			{			
+				UIPublic.instance.enableControl();
+			}
+			
+			hide();
+		}
+	}
+	
+	private void no(GameObject obj)
+	{
+		AudioController.instance.play(AudioType.Button_Press);
+		
+		if(UIControlInMainMenu.instance.isShowGoldNotEnoughPop)
+		{
+			UIControlInMainMenu.instance.isShowGoldNotEnoughPop = false;
+			UIControlInMainMenu.instance.isShowPopWindow = false;
+			
+			MainMenuGameControl.instance.hidePopWindow();
+			
+			if(UIPublic.instance != null)
+			{			
+				UIPublic.instance.enableControl();
+			}
+			
+			if(UISelectMoto.instance != null)
+			{			
+				UISelectMoto.instance.enableControl();
+			}
+			
+			// Reapplies the current state so the screen under the pop-up is rebuilt.
+			MainMenuGameControl.instance.setState(GlobalData.gameState, false);
+		}
+		else if(UIControlInMainMenu.instance.isShowMoneyNotEnoughPop)
+		{
+			UIControlInMainMenu.instance.isShowMoneyNotEnoughPop = false;
+			UIControlInMainMenu.instance.isShowPopWindow = false;
+			
+			MainMenuGameControl.instance.hidePopWindow();
+			
+			if(UIPublic.instance != null)
+			{			
+				UIPublic.instance.enableControl();
+			}
+			
+			if(UISelectMoto.instance != null)
+			{			
+				UISelectMoto.instance.enableControl();
+			}
+			
+			MainMenuGameControl.instance.setState(GlobalData.gameState, false);
+		}
+	}
+	
+	public void show()
+	{
+		// Parented under the main menu root; normaliseScale then sets every child to scale 1 so
+		// the parent's scale is not applied twice.
+		transform.parent = UIControlInMainMenu.instance.transform;
+		normaliseScale();	
+		
+		showUI();
+	}
+	
+	public void showUI()
+	{
+		if(UIControlInMainMenu.instance.isShowGoldNotEnoughPop)
+		{
+			title.SetActiveRecursively(false);
+			
+			description.text = "Gold not enough,\nsure to buy?";
+			
+			iconCoin.SetActiveRecursively(true);
+			iconMoney.SetActiveRecursively(false);
+			
+			btYes.gameObject.SetActiveRecursively(true);
+			btNo.gameObject.SetActiveRecursively(true);
+			btOK.gameObject.SetActiveRecursively(false);
+		}
+		else if(UIControlInMainMenu.instance.isShowMoneyNotEnoughPop)
+		{
+			title.SetActiveRecursively(false);
+			
+			description.text = "Money not enough,\nsure to buy?";
+			
+			iconCoin.SetActiveRecursively(false);
+			iconMoney.SetActiveRecursively(true);
+			
+			btYes.gameObject.SetActiveRecursively(true);
+			btNo.gameObject.SetActiveRecursively(true);
+			btOK.gameObject.SetActiveRecursively(false);
+		}
+		else if(UIControlInMainMenu.instance.isShowVideoReward)
+		{
+			title.SetActiveRecursively(true);
+			
+			if(UIMoney.instance != null)
+			{
+				description.text = "You get money 100!";
+				
+				iconCoin.SetActiveRecursively(false);
+				iconMoney.SetActiveRecursively(true);
+			}
+			else if(UIGold.instance != null)
+			{
+				description.text = "You get gold 1!";
+				
+				iconCoin.SetActiveRecursively(true);
+				iconMoney.SetActiveRecursively(false);
+			}
+			else if(UISelectMoto.instance != null)
+			{
+				// The motorcycle screen rewards gold for the first 6 videos and money after that.
+				if(GameData.rewardVideoCount <= 6)
+				{
+					description.text = "You get gold 1!";
+					
+					iconCoin.SetActiveRecursively(true);
+					iconMoney.SetActiveRecursively(false);
+				}
+				else
+				{
+					description.text = "You get money 100!";
+					
+					iconCoin.SetActiveRecursively(false);
+					iconMoney.SetActiveRecursively(true);
+				}
+			}
+			
+			btYes.gameObject.SetActiveRecursively(false);
+			btNo.gameObject.SetActiveRecursively(false);
+			btOK.gameObject.SetActiveRecursively(true);
+		}
+	}
+	
+	public void hide()
+	{
+		Destroy(gameObject);
+	}
+	
+	private void normaliseScale()
+	{
+		Transform[] tans = transform.GetComponentsInChildren<Transform>();
+		
+		for(int i = 0; i < tans.Length; ++i)
+		{
+			tans[i].localScale = new Vector3 (1,1,1);
+		}		
+	}
+}
