@@ -1,0 +1,7 @@
+public static class MainPre
+{
+	/// <summary>
+	/// Competitors in a race, beside the player.
+	/// </summary>
+	public static int amountOfCompetitor = 3;
+}
