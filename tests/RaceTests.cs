@@ -74,6 +74,17 @@ public class RaceTests
 	}
 	
 	[Fact]
+	public void zeroAddSpeedTimeNeverRampsTheThrottle()
+	{
+		Scene.load("Racing");
+		hud.addSpeedTime = 0f;
+		PlayerLoop.run(3f);
+		press(hud.btAddSpeed, true);
+		PlayerLoop.run(1f);
+		Assert.Equal(0f, UIPlay.speedRatio);
+	}
+	
+	[Fact]
 	public void desktopReadsTheInputAxesAndJumpBrakes()
 	{
 		loadAndGo();
