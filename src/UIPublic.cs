@@ -81,7 +81,7 @@ public class UIPublic : MonoBehaviour
 		}
 		else if(GlobalData.gameState == GameState.CareerUI)
 		{
-			MainMenuGameControl.instance.setState(GameState.CareerUI);
+			MainMenuGameControl.instance.setState(GameState.HomePage);
 		}
 		
 	}

@@ -134,7 +134,7 @@ public class MenuTests
 	}
 	
 	[Fact]
-	public void backLeavesTheMoneyShopThenTheMotorcycleScreenAndStaysInCareer()
+	public void backLeavesTheMoneyShopThenTheMotorcycleScreenThenCareer()
 	{
 		open(GameState.SelectMoto);
 		click(UIPublic.instance.btMoney);
@@ -150,8 +150,7 @@ public class MenuTests
 		
 		MainMenuGameControl.instance.setState(GameState.CareerUI);
 		click(UIPublic.instance.btBack);
-		Assert.Equal(GameState.CareerUI, GlobalData.gameState);
-		Assert.Equal("careerIcon", shownIcon());
+		Assert.Equal(GameState.HomePage, GlobalData.gameState);
 	}
 	
 	[Fact]
