@@ -151,6 +151,7 @@ public class MenuTests
 		MainMenuGameControl.instance.setState(GameState.CareerUI);
 		click(UIPublic.instance.btBack);
 		Assert.Equal(GameState.HomePage, GlobalData.gameState);
+		Assert.Null(UIPublic.instance);
 	}
 	
 	[Fact]
