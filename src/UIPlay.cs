@@ -399,11 +399,11 @@ public class UIPlay : MonoBehaviour
 		{
 			float timeTrailSec = GameController.instance.timeTrailTimeLeft;
 			
-			int minte = (int)(timeTrailSec/60f);
+			int minute = (int)(timeTrailSec/60f);
 			
 			int s = (int)(timeTrailSec%60f);
 			
-			timeValue.text = minte.ToString("00") + ":" + s.ToString("00");
+			timeValue.text = minute.ToString("00") + ":" + s.ToString("00");
 			
 			// The red colour is set only on the frame the hint first appears, and the grey only
 			// when it is hidden, so the colour is not set again every frame.
@@ -535,15 +535,15 @@ public class UIPlay : MonoBehaviour
 			showFinalLap();
 		}
 		
-		int lapIndext = playerMoto.hasPassedLaps + 1;
+		int lapIndex = playerMoto.hasPassedLaps + 1;
 		
 		// Clamped so a finished race shows e.g. "3/3" and not "4/3".
-		if(lapIndext > GlobalData.laps)
+		if(lapIndex > GlobalData.laps)
 		{
-			lapIndext = GlobalData.laps;
+			lapIndex = GlobalData.laps;
 		}
 		
-		lapsValue.text = lapIndext.ToString() + "/" + GlobalData.laps.ToString();
+		lapsValue.text = lapIndex.ToString() + "/" + GlobalData.laps.ToString();
 	}
 	
 	public void showStartTime(int time)

@@ -238,11 +238,11 @@ public class UIPopWindow : MonoBehaviour
 	
 	private void normaliseScale()
 	{
-		Transform[] tans = transform.GetComponentsInChildren<Transform>();
+		Transform[] transforms = transform.GetComponentsInChildren<Transform>();
 		
-		for(int i = 0; i < tans.Length; ++i)
+		for(int i = 0; i < transforms.Length; ++i)
 		{
-			tans[i].localScale = new Vector3 (1,1,1);
+			transforms[i].localScale = new Vector3 (1,1,1);
 		}		
 	}
 }
