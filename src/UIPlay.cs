@@ -122,8 +122,7 @@ public class UIPlay : MonoBehaviour
 		
 		Time.timeScale 		= 1f;
 		
-        GameObject playerMotoObj = GameObject.Find("playerMoto");
-        playerMoto 				 = playerMotoObj.GetComponent<MotorController>();
+        playerMoto = GameObject.Find("playerMoto").GetComponent<MotorController>();
 		
 		// A zero addSpeedTime would divide by zero, so acc keeps its old value (0 at first) and
 		// the throttle then never ramps up.

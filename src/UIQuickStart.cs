@@ -95,7 +95,7 @@ public class UIQuickStart : MonoBehaviour
 		{
 			// Scales the x-axis only, to undo the stretch from the UIRoot design size. e.g. a
 			// 960x640 design on a 1280x720 screen gives 960*720/(640*1280) = 0.84375.
-			scroll.localScale = new Vector3((float)(thisRoot.manualWidth) * (float)(Screen.height)/(thisRoot.manualHeight * (float)Screen.width), 
+			scroll.localScale = new Vector3((float)thisRoot.manualWidth * Screen.height/(thisRoot.manualHeight * Screen.width), 
 				1, 
 				1);
 		}
