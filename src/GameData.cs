@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -10,7 +11,7 @@ public static class GameData
 	public static int bestSpeed = 0;
 	
 	// Per achievement, the highest tier reached (AchievementItemType) and the next tier to collect.
-	public static int[] canGetAchievementIndex = new int[8] { -3, -3, -3, -3, -3, -3, -3, -3 };
+	public static int[] canGetAchievementIndex = Enumerable.Repeat((int)AchievementItemType.Unknown, 8).ToArray();
 	public static int[] nextAchievementGetIndex = new int[8];
 	
 	public static int currentMoney = 0;
